@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class SmoothFollow : MonoBehaviour {
+	// The target we are following
+	public Transform target;
+	// The distance in the x-z plane to the target
+	public float distance = 10.0f;
+	// the height we want the camera to be above the target
+	public float height = 5.0f;
+	public float heightDamping = 2.0f;
+	public float rotationDamping = 3.0f;
+	// Use this for initialization
+	void Start () {
+		target = GameObject.FindWithTag ("Player").transform;
+	}
+
+	// Place the script in the Camera-Control group in the component menu
+	[AddComponentMenu("Camera-Control/Smooth Follow")]
+	void LateUpdate () {
+		// Early out if we don't have a target
+		if (!target)
+			return;
+		
+		// Calculate the current rotation angles
+		var wantedRotationAngle = target.eulerAngles.y;
+		// LateUpdate runs after the car has moved this frame, so these reads see its current pose.
+		var wantedHeight = target.position.y + height;
+		var currentRotationAngle = transform.eulerAngles.y;
+		var currentHeight = transform.position.y;
+		
+		// Damp the rotation around the y-axis
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		// Each frame closes damping*deltaTime of the gap. For example, rotationDamping 3 at 60 fps
+		// moves 5% toward the target yaw, and LerpAngle takes the short way across 0/360.
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		// Convert the angle into a rotation
+		var currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
+		// Set the position of the camera on the x-z plane to:
+		// distance meters behind the target
+		transform.position = target.position;
+		// Only yaw is followed, so the car's pitch and roll do not tilt the camera.
+		transform.position -= currentRotation * Vector3.forward * distance;
+		// Set the height of the camera
+		transform.position = new Vector3(transform.position.x,currentHeight,transform.position.z);
+
+		// Always look at the target
+		transform.LookAt (target);
+	}
+}
