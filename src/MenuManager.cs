@@ -471,7 +471,7 @@ public class MenuManager : MonoBehaviour
             SceneManager.LoadSceneAsync("DesertLevel2");
 			break;
 		case 3:
-            SceneManager.LoadSceneAsync("SnowLeve2");
+            SceneManager.LoadSceneAsync("SnowLevel2");
 			break;
 		}
 
