@@ -56,7 +56,8 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			active = value;
-			Engine.Wake();
+			if (value)
+				Engine.Wake();
 		}
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
