@@ -108,7 +108,7 @@ public class MobileInputs : MonoBehaviour {
 			controls.sprite = buttons;
 			handleSteering = false;
 		}
-		if(controls.sprite.name == "Buttons"){
+		else if(controls.sprite.name == "Buttons"){
 			controls.sprite = steering;
 			handleSteering = true;
 		}
@@ -118,7 +118,7 @@ public class MobileInputs : MonoBehaviour {
 			controls.sprite = steering;
 			handleSteering = true;
 		}
-		if(controls.sprite.name == "Steering"){
+		else if(controls.sprite.name == "Steering"){
 			controls.sprite = buttons;
 			handleSteering = false;
 		}

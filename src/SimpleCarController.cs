@@ -109,7 +109,7 @@ public class SimpleCarController : MonoBehaviour {
 
 	public void FixedUpdate()
 	{
-		// Timing starts at the StartPoint trigger and stops in LevelClear.
+		// Timing starts at the StartPoint trigger and stops at the WinPoint trigger.
 		if (timeCounter) {
 			// Inside FixedUpdate, Time.deltaTime is the fixed step, and nothing runs here while
 			// timeScale is 0, so pausing freezes the timer.
@@ -163,7 +163,9 @@ public class SimpleCarController : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col){
 		if (col.gameObject.tag == "WinPoint") {
-			// The win screen appears one second after the car crosses the finish.
+			// The win screen appears one second after the car crosses the finish, where the lap
+			// timer stops.
+			timeCounter = false;
 			Invoke("LevelClear", 1);
 		}
 		if (col.gameObject.tag == "StartPoint") {
@@ -348,13 +350,11 @@ public class SimpleCarController : MonoBehaviour {
 					ceneReward = (coins*2) + 20;
 			}
 			break;
-		// This level requires min to be 1. At any other minute count neither branch runs, so
-		// nothing is added to GameCoins and ceneReward keeps its previous value, which is 0 on the
-		// first clear.
-		case 10: if(min == 1 && sec <= 25){
+		// This level's limit is 1:25, so whole minutes count here.
+		case 10: if(min < 1 || min == 1 && sec <= 25){
 					ceneReward = (coins*2) + 30;
 					PlayerPrefs.SetInt("GameCoins", PlayerPrefs.GetInt("GameCoins") + ((coins*2) + 30));
-			}else if (min == 1 && sec > 25){
+			}else if (min > 1 || min == 1 && sec > 25){
 					PlayerPrefs.SetInt("GameCoins", PlayerPrefs.GetInt("GameCoins") + ((coins*2) + 20));
 					ceneReward = (coins*2) + 20;
 			}
@@ -431,11 +431,11 @@ public class SimpleCarController : MonoBehaviour {
 					ceneReward = (coins*2) + 20;
 			}
 			break;
-		// Same min == 1 rule as index 10.
-		case 20: if(min == 1 && sec <= 25){
+		// Same 1:25 limit as index 10.
+		case 20: if(min < 1 || min == 1 && sec <= 25){
 					ceneReward = (coins*2) + 30;
 					PlayerPrefs.SetInt("GameCoins", PlayerPrefs.GetInt("GameCoins") + ((coins*2) + 30));
-			}else if (min == 1 && sec > 25){
+			}else if (min > 1 || min == 1 && sec > 25){
 					PlayerPrefs.SetInt("GameCoins", PlayerPrefs.GetInt("GameCoins") + ((coins*2) + 20));
 					ceneReward = (coins*2) + 20;
 			}
@@ -512,11 +512,11 @@ public class SimpleCarController : MonoBehaviour {
 					ceneReward = (coins*2) + 20;
 			}
 			break;
-		// Same min == 1 rule as index 10.
-		case 30: if(min == 1 && sec <= 25){
+		// Same 1:25 limit as index 10.
+		case 30: if(min < 1 || min == 1 && sec <= 25){
 					ceneReward = (coins*2) + 30;
 					PlayerPrefs.SetInt("GameCoins", PlayerPrefs.GetInt("GameCoins") + ((coins*2) + 30));
-			}else if (min == 1 && sec > 25){
+			}else if (min > 1 || min == 1 && sec > 25){
 					PlayerPrefs.SetInt("GameCoins", PlayerPrefs.GetInt("GameCoins") + ((coins*2) + 20));
 					ceneReward = (coins*2) + 20;
 			}

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// Place the script in the Camera-Control group in the component menu
+[AddComponentMenu("Camera-Control/Smooth Follow")]
 public class SmoothFollow : MonoBehaviour {
 	// The target we are following
 	public Transform target;
@@ -14,8 +16,6 @@ public class SmoothFollow : MonoBehaviour {
 		target = GameObject.FindWithTag ("Player").transform;
 	}
 
-	// Place the script in the Camera-Control group in the component menu
-	[AddComponentMenu("Camera-Control/Smooth Follow")]
 	void LateUpdate () {
 		// Early out if we don't have a target
 		if (!target)

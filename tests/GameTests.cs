@@ -192,7 +192,7 @@ public class MenuTests : GameTest
 
 public class LevelTests : GameTest
 {
-	// Races the level from start to finish in about seconds + 1, and returns the win screen's bonus.
+	// Races the level from start to finish in about seconds, and returns the win screen's bonus.
 	static string Finish(string level, float seconds)
 	{
 		var car = Open<SimpleCarController>(level);
@@ -232,7 +232,7 @@ public class LevelTests : GameTest
 		var front = car.axleInfos[0].leftWheel;
 		var inputs = Object.FindObjectOfType<MobileInputs>();
 		var wheel = inputs.GetComponent<Direction>();
-		Do("click OnClickPasue", "click OnClickLeftControlSelection", "click OnClickResume");
+		Do("click OnClickPasue", "click OnClickRightControlSelection", "click OnClickResume");
 		Assert.True(inputs.handleSteering);
 		Assert.Equal("Steering", inputs.controls.sprite.name);
 		Assert.False(inputs.leftHandle.activeSelf);
@@ -242,7 +242,7 @@ public class LevelTests : GameTest
 		Assert.Equal(90, wheel.transform.eulerAngles.z, 3);
 		Do("release", "wait 1");
 		Assert.Equal(0, front.steerAngle);
-		Do("click OnClickPasue", "click OnClickRightControlSelection", "click OnClickResume");
+		Do("click OnClickPasue", "click OnClickLeftControlSelection", "click OnClickResume");
 		Assert.False(inputs.handleSteering);
 		Assert.False(wheel.enabled);
 		Assert.True(inputs.leftHandle.activeSelf);
@@ -296,7 +296,7 @@ public class LevelTests : GameTest
 		Do("wait 0.1");
 		Assert.True(car.winScreen.activeSelf);
 		Assert.False(car.playScreen.activeSelf);
-		Assert.StartsWith("00:12:", car.winTime.text);
+		Assert.StartsWith("00:11:", car.winTime.text);
 		Assert.Equal("02", car.winCoins.text);
 		Assert.Equal("34", car.winBonus.text);
 		Assert.Equal(134, PlayerPrefs.GetInt("GameCoins"));
@@ -377,9 +377,10 @@ public class LevelTests : GameTest
 	public void RewardKeepsEachLevelsTimeLimit()
 	{
 		Assert.Equal("20", Finish("GrassLevel1", 17));
-		Assert.Equal("30", Finish("GrassLevel10", 60));
-		Assert.Equal("00", Finish("SnowLevel10", 30));
-		Assert.Equal(50, PlayerPrefs.GetInt("GameCoins"));
+		Assert.Equal("30", Finish("GrassLevel10", 61));
+		Assert.Equal("30", Finish("SnowLevel10", 30));
+		Assert.Equal("20", Finish("DesertLevel10", 130));
+		Assert.Equal(100, PlayerPrefs.GetInt("GameCoins"));
 	}
 
 	[Fact]
