@@ -49,7 +49,7 @@ public static class Scenes
 	static GameObject[] LockImages(GameObject levelScreen)
 	{
 		var lockImages = new GameObject[9];
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < lockImages.Length; i++)
 			lockImages[i] = New<Image>("LockLevel" + (i + 2), levelScreen).gameObject;
 		return lockImages;
 	}
@@ -60,7 +60,7 @@ public static class Scenes
 		menu.Speed = 20;
 		menu.ground = New("Ground");
 		menu.Trucks = new GameObject[4];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < menu.Trucks.Length; i++)
 			menu.Trucks[i] = New("Truck" + (i + 1), menu.ground, i == 0);
 		menu.resetPosition = New("ResetPosition");
 		menu.startScreen = Screen("StartScreen", true);
@@ -125,7 +125,7 @@ public static class Scenes
 
 		var manager = New<LevelManager>("LevelManager");
 		manager.car = new GameObject[4];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < manager.car.Length; i++)
 		{
 			var truck = New("Truck" + (i + 1), null, i == 0, "Player");
 			var car = truck.AddComponent<SimpleCarController>();
